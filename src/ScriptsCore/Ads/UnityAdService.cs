@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Assets.ScriptsCore.Ads {
+    /// <summary>
+    /// Ad service implementation.
+    /// </summary>
+    public class UnityAdService : IAdService {
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+
+namespace Assets.ScriptsCore.Timer
+{
+	/// <summary>
+	/// MultiTickTimer allows multiple ticks to be sent per frame to "catch-up" gameplay logic that may have been delayed based
+	/// on the framerate of the game.
+	/// </summary>
+	public class MultiTickTimer : Timer
+	{
+		public MultiTickTimer(float rate, Action<int> callback) : base(rate, callback)
+		{
+		}
+
+		public MultiTickTimer(float rate, int ticks, Action<int> callback) : base(rate, ticks, callback)
+		{
+		}
+
+		public override void Tick()
+		{
+			Last += Time.deltaTime;
+
+			// Time still accrues while inactive, so reactivating can release a burst of ticks at
+			// once.
+			if (!IsActive || Last < 1)
+			{
+				return;
+			}
+
+			// Whole ticks owed since the last release; e.g. Last 2.5 with Rate 1 gives 2 ticks and
+			// leaves 0.5 carried over.
+			var ticks = (int) Mathf.Floor(Last/Rate);
+			var calculatedTimeLeastOver = ticks*Rate;
+
+			Last = Last - calculatedTimeLeastOver;
+			TicksElapsed += ticks;
+
+			CallBack.Invoke(ticks);
+
+			// A Ticks of zero or less means the timer runs without limit; otherwise it stops once
+			// the elapsed count equals Ticks exactly.
+			if (Ticks <= 0 || Ticks != TicksElapsed)
+			{
+				return;
+			}
+
+			IsActive = false;
+		}
+
+		/// <summary>
+		/// Tell the timer to force sending a Tick to its CallBack.
+		/// </summary>
+		/// <remarks>No checking of activity is done!</remarks>
+		public void ForceTick()
+		{
+			CallBack.Invoke(0);
+		}
+	}
+}
