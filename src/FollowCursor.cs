@@ -1,17 +1,10 @@
-using Assets.ScriptsCore.DataStructure.OverflowNotifiers;
 using Assets.ScriptsCore.DataStructure.Pool;
 using Assets.ScriptsCore.Extensions;
-using Assets.ScriptsCore.Interfaces;
 using Assets.ScriptsCore.Messaging;
-using Assets.ScriptsCore.Messaging.Analytics;
-using Assets.ScriptsCore.Messaging.Shipping;
-using Assets.Game.Enums;
-using Assets.ScriptsCore.QuickTest;
 using Assets.ScriptsCore.UnityInspector;
 using Assets.ScriptsCore.Utility;
 using JetBrains.Annotations;
 using UnityEngine;
-using AK;
 using UnityEngine.UI;
 
 public class FollowCursor : MonoBehaviour

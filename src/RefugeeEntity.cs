@@ -1,22 +1,14 @@
-using Assets.ScriptsCore.DataStructure.OverflowNotifiers;
 using Assets.ScriptsCore.DataStructure.Pool;
 using Assets.ScriptsCore.Extensions;
-using Assets.ScriptsCore.Interfaces;
 using Assets.ScriptsCore.Messaging;
-using Assets.ScriptsCore.Messaging.Analytics;
-using Assets.ScriptsCore.Messaging.Shipping;
-using Assets.Game.Enums;
 using Assets.ScriptsCore.Effects;
-using Assets.ScriptsCore.QuickTest;
 using Assets.ScriptsCore.UnityInspector;
 using Assets.ScriptsCore.Utility;
 using JetBrains.Annotations;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Purchasing.Extension;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Analytics;
 using Assets.ScriptsCore.DataStructure;
 
 /// <summary>

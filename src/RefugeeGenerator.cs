@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Assets.ScriptsCore.DataStructure;
-using Assets.ScriptsCore.DataStructure.OverflowNotifiers;
 using Assets.ScriptsCore.DataStructure.Pool;
 using Assets.ScriptsCore.Extensions;
-using Assets.ScriptsCore.Interfaces;
 using Assets.ScriptsCore.Messaging;
-using Assets.ScriptsCore.Messaging.Analytics;
-using Assets.ScriptsCore.Messaging.Shipping;
-using Assets.Game.Enums;
-using Assets.ScriptsCore.QuickTest;
 using Assets.ScriptsCore.UnityInspector;
 using Assets.ScriptsCore.Utility;
 using JetBrains.Annotations;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Game.UnityInspector;
 using Assets.ScriptsCore.Extensions;
 using JetBrains.Annotations;
 using UnityEngine;

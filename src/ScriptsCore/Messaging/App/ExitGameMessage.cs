@@ -1,12 +1,5 @@
 namespace Assets.ScriptsCore.Messaging.App
 {
-    public enum ExitGameType
-    {
-        MainMenu,
-
-        App
-    }
-
     public class ExitGameMessage : Message
     {
         /// <summary>

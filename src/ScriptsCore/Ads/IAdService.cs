@@ -1,0 +1,5 @@
+namespace Assets.ScriptsCore.Ads {
+
+    public interface IAdService {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Assets.ScriptsCore.DataStructure
+{
+	public class StatValueChangedEventArgs : EventArgs
+	{
+	}
+}

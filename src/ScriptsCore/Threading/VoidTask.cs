@@ -1,0 +1,9 @@
+namespace Assets.ScriptsCore.Threading
+{
+    /// <summary>
+    /// The result type of a task that returns nothing.
+    /// </summary>
+    public struct VoidTask
+    {
+    }
+}

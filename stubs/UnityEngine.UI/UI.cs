@@ -1,0 +1,243 @@
+// Stand-in for the Unity engine's UnityEngine.UI controls: only the members the game calls.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public enum CanvasUpdate
+    {
+        Prelayout = 0,
+        Layout = 1,
+        PostLayout = 2,
+        PreRender = 3,
+        LatePreRender = 4,
+        MaxUpdateValue = 5
+    }
+
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Image : Graphic
+    {
+        internal override string Describe()
+        {
+            return enabled ? "image " + color : null;
+        }
+    }
+
+    public class RawImage : Graphic
+    {
+        internal override string Describe()
+        {
+            return enabled ? "raw image " + color : null;
+        }
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+
+        internal override string Describe()
+        {
+            return enabled ? "text \"" + text + "\"" : null;
+        }
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        internal override string Describe()
+        {
+            return "button";
+        }
+    }
+
+    /// <summary>
+    /// isOn raises onValueChanged only on a change; in a group, turning one on turns the others off
+    /// first.
+    /// </summary>
+    public class Toggle : Selectable
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        private ToggleGroup toggleGroup;
+        private bool isOnField;
+
+        public ToggleGroup group
+        {
+            get { return toggleGroup; }
+            set
+            {
+                if (toggleGroup != null)
+                {
+                    toggleGroup.toggles.Remove(this);
+                }
+
+                toggleGroup = value;
+                if (value != null)
+                {
+                    value.toggles.Add(this);
+                }
+            }
+        }
+
+        public bool isOn
+        {
+            get { return isOnField; }
+            set
+            {
+                if (isOnField == value)
+                {
+                    return;
+                }
+
+                if (value && toggleGroup != null)
+                {
+                    foreach (var other in toggleGroup.toggles.ToArray())
+                    {
+                        if (other != this)
+                        {
+                            other.isOn = false;
+                        }
+                    }
+                }
+
+                isOnField = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        internal void Click()
+        {
+            if (!(isOnField && toggleGroup != null && !toggleGroup.allowSwitchOff))
+            {
+                isOn = !isOnField;
+            }
+        }
+
+        internal override string Describe()
+        {
+            return "toggle " + (isOnField ? "on" : "off");
+        }
+    }
+
+    public class ToggleGroup : MonoBehaviour
+    {
+        public bool allowSwitchOff;
+        [NonSerialized]
+        internal readonly List<Toggle> toggles = new List<Toggle>();
+    }
+
+    public class Dropdown : Selectable
+    {
+        [Serializable]
+        public class OptionData
+        {
+            public string text;
+
+            public OptionData()
+            {
+            }
+
+            public OptionData(string text)
+            {
+                this.text = text;
+            }
+        }
+
+        [Serializable]
+        public class DropdownEvent : UnityEvent<int>
+        {
+        }
+
+        public List<OptionData> options = new List<OptionData>();
+        public DropdownEvent onValueChanged = new DropdownEvent();
+        private int valueField;
+
+        public int value
+        {
+            get { return valueField; }
+            set
+            {
+                value = Math.Max(0, Math.Min(value, options.Count - 1));
+                if (valueField == value)
+                {
+                    return;
+                }
+
+                valueField = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        internal override string Describe()
+        {
+            return "dropdown " + (valueField < options.Count ? options[valueField].text : "") + " of " + options.Count;
+        }
+    }
+
+    /// <summary>
+    /// value is clamped to the range, and rounded when wholeNumbers; onValueChanged on a change.
+    /// </summary>
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+        private float minField;
+        private float maxField = 1f;
+        private bool wholeNumbersField;
+        private float valueField;
+
+        public float minValue { get { return minField; } set { minField = value; Set(valueField); } }
+
+        public float maxValue { get { return maxField; } set { maxField = value; Set(valueField); } }
+
+        public bool wholeNumbers { get { return wholeNumbersField; } set { wholeNumbersField = value; Set(valueField); } }
+
+        public float value { get { return valueField; } set { Set(value); } }
+
+        private void Set(float input)
+        {
+            var next = Mathf.Clamp(input, minField, maxField);
+            if (wholeNumbersField)
+            {
+                next = Mathf.Round(next);
+            }
+
+            if (next == valueField)
+            {
+                return;
+            }
+
+            valueField = next;
+            onValueChanged.Invoke(next);
+        }
+
+        internal override string Describe()
+        {
+            return string.Format("slider {0:F2}", valueField);
+        }
+    }
+}
