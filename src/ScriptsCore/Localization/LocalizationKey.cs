@@ -13,10 +13,11 @@ namespace Assets.ScriptsCore.Localization
         private DataModel.LocaleData localeData;
 
         /// <summary>
-        /// Always returns the English text; Key takes no part in it.
+        /// Returns the English text of the locale table's row for Key.
         /// </summary>
         public string ResolveLocaleData()
         {
+            this.localeData = DataModel.LocaleData.Find(this.Key);
             return this.localeData.English;
         }
     }

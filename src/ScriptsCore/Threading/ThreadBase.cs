@@ -37,12 +37,12 @@ namespace Assets.ScriptsCore.Threading
 
         public void Pause()
         {
-            this.pauseEvent.Reset();
+            this.pauseEvent.Set();
         }
 
         public void Signal()
         {
-            this.pauseEvent.Set();
+            this.pauseEvent.Reset();
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Reflection;
+using Assets.ScriptsCore.Messaging;
+using Assets.ScriptsCore.Messaging.UI;
 using Assets.ScriptsCore.Settings;
 using Assets.ScriptsCore.UI.Controls;
 using UnityEngine;
@@ -63,6 +65,8 @@ namespace Assets.ScriptsCore.UI
 
 			CloseButton.onClick.AddListener(ClosePanel);
 
+			MessageBus.AddListener<ToggleSettingsDetailsPanelMessage>(OnToggleSettingsDetailsPanel);
+
 			// The panel starts hidden, and Hide runs the hide effect sequence if one is assigned.
 			Hide();
 		}
@@ -75,6 +79,23 @@ namespace Assets.ScriptsCore.UI
 			ControlsSettingsToggle.onValueChanged.RemoveAllListeners();
 
 			CloseButton.onClick.RemoveAllListeners();
+
+			MessageBus.RemoveListener<ToggleSettingsDetailsPanelMessage>(OnToggleSettingsDetailsPanel);
+		}
+
+		/// <summary>
+		/// Opens the panel while it is hidden and closes it while it is shown.
+		/// </summary>
+		private void OnToggleSettingsDetailsPanel(ToggleSettingsDetailsPanelMessage message)
+		{
+			if (IsVisible)
+			{
+				ClosePanel();
+			}
+			else
+			{
+				ShowPanel();
+			}
 		}
 
 		private void ClosePanel()
