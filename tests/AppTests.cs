@@ -120,12 +120,15 @@ namespace Assets.Tests
 		public void RefugeesSpawnAtTheLeftWalkRightAndDieUntilAHundredResetTheGame()
 		{
 			var generator = StartGame();
-			Seconds(2);
+			while (generator.LiveRefugeeEntities.Count == 0)
+			{
+				Host.Frame();
+			}
 
 			var refugee = generator.LiveRefugeeEntities.First().GetComponent<RefugeeEntity>();
 			Assert.Equal("LivePool", refugee.transform.parent.name);
 			var start = refugee.transform.position.x;
-			Assert.InRange(start, -8.1f, -5.9f);
+			Assert.InRange(start, -8f, -6f);
 			Seconds(1);
 			Assert.True(refugee.transform.position.x > start + 0.5f);
 			Assert.InRange(refugee.health, 1400, 1499);
