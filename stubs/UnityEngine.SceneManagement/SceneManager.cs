@@ -15,11 +15,7 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return data == null ? null : data.Name; } }
 
-        public int buildIndex { get { return data == null ? -1 : data.BuildIndex; } }
-
         public bool isLoaded { get { return data != null && data.Loaded; } }
-
-        public bool IsValid() { return data != null; }
 
         public GameObject[] GetRootGameObjects()
         {

@@ -50,8 +50,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
 
         public Vector2 deltaPosition { get; set; }
-
-        public TouchPhase phase { get; set; }
     }
 
     /// <summary>

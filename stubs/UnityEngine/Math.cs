@@ -241,8 +241,6 @@ namespace UnityEngine
 
         public static Color white { get { return new Color(1, 1, 1); } }
 
-        public static Color black { get { return new Color(0, 0, 0); } }
-
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 
         public static Color green { get { return new Color(0, 1, 0); } }
@@ -254,12 +252,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random generator = new System.Random();
-
-        internal static void Reset(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        private static readonly System.Random generator = new System.Random();
 
         /// <summary>
         /// The int overload excludes max.

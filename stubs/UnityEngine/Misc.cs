@@ -123,8 +123,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { floats[name] = value; }
 
-        public float GetFloat(string name) { return floats.TryGetValue(name, out var value) ? value : 0f; }
-
         internal override string Describe()
         {
             return "animator " + string.Join(" ", floats.Select(f => f.Key + "=" + f.Value)) + string.Format(" speed={0:F2}", speed);
@@ -193,7 +191,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 }

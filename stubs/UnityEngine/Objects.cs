@@ -298,8 +298,6 @@ namespace UnityEngine
                 World.Refresh(this);
             }
         }
-
-        public bool isActiveAndEnabled { get { return live; } }
     }
 
     public class MonoBehaviour : Behaviour

@@ -12,7 +12,6 @@ namespace UnityEngine
     internal sealed class SceneData
     {
         public string Name;
-        public int BuildIndex;
         public bool Loaded = true;
         public readonly List<GameObject> Roots = new List<GameObject>();
     }
@@ -80,7 +79,7 @@ namespace UnityEngine
             var scene = BuildingScene ?? ActiveScene;
             if (scene == null)
             {
-                scene = new SceneData { Name = "Untitled", BuildIndex = -1 };
+                scene = new SceneData { Name = "Untitled" };
                 LoadedScenes.Add(scene);
                 ActiveScene = scene;
             }
@@ -470,7 +469,7 @@ namespace UnityEngine
 
             if (DontDestroyScene == null)
             {
-                DontDestroyScene = new SceneData { Name = "DontDestroyOnLoad", BuildIndex = -1 };
+                DontDestroyScene = new SceneData { Name = "DontDestroyOnLoad" };
             }
 
             go.sceneData.Roots.Remove(go);
@@ -591,7 +590,7 @@ namespace UnityEngine
                 }
             }
 
-            var data = new SceneData { Name = request.Entry.Name, BuildIndex = request.Entry.BuildIndex };
+            var data = new SceneData { Name = request.Entry.Name };
             LoadedScenes.Add(data);
             if (!request.Additive)
             {
