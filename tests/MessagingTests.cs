@@ -8,6 +8,11 @@ namespace Assets.Tests
 {
 	public class MessagingTests
 	{
+		public MessagingTests()
+		{
+			UnityEngine.Host.Reset();
+		}
+
 		[Fact]
 		public void ListenersGetTheMessagesOfTheirTypeInOrderAndARemovedOneNoMore()
 		{

@@ -10,6 +10,11 @@ namespace Assets.Tests
 {
 	public class NodeGraphTests
 	{
+		public NodeGraphTests()
+		{
+			UnityEngine.Host.Reset();
+		}
+
 		[Fact]
 		public void ConnectReplacesAnInputsLinkAndDisconnectRemovesItFromBothNodes()
 		{
