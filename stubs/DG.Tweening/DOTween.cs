@@ -10,9 +10,7 @@ namespace DG.Tweening
     public enum RotateMode
     {
         Fast,
-        FastBeyond360,
-        WorldAxisAdd,
-        LocalAxisAdd
+        FastBeyond360
     }
 
     public abstract class Tween

@@ -91,10 +91,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
