@@ -9,7 +9,8 @@ public class Refugee : MonoBehaviour
 
     void Awake()
     {
-        
+        // Primed so a FixedUpdate that runs before the first Update stays in place.
+        TargetVector = transform.position;
     }
 
     void Start()

@@ -2,6 +2,7 @@ using System.Linq;
 using Assets.Game.Player;
 using Assets.Game.Scripts.UI.Panels;
 using Assets.ScriptsCore.Extensions;
+using Assets.ScriptsCore.Story;
 using Assets.ScriptsCore.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -73,6 +74,11 @@ namespace Assets.Tests
 			Host.Click("ContinueButton");
 			Assert.False(panel.IsVisible);
 			Assert.Contains("Narrative has completed!", Host.Log);
+
+			var completed = 0;
+			DialogueUIPanel.Show(new NarrativeConversation { Lines = new NarrativeLine[0] }, () => completed++);
+			Assert.False(panel.IsVisible);
+			Assert.Equal(1, completed);
 		}
 
 		[Fact]

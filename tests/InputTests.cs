@@ -30,6 +30,7 @@ namespace Assets.Tests
 			service.OnDoubleTouch = e => Record("double", e);
 			service.OnTouchAndHold = e => Record("hold", e);
 			service.OnTouchEnded = e => Record("ended", e);
+			service.OnTouchMoved = e => Record("moved", e);
 			service.OnTouchSwipe = amount => events.Add("swipe " + amount);
 			Host.Frame();
 			return service;
@@ -84,10 +85,13 @@ namespace Assets.Tests
 
 			Host.MoveMouse(130, 140);
 			Host.Frame();
-			Assert.Equal(new[] { "hold", "single" }, events);
+			Assert.Equal(new[] { "hold", "moved" }, events);
 			var moved = touches[touches.Count - 1];
 			Assert.Equal(new Vector3(30, 40, 0), moved.DeltaPosition);
+			Assert.Equal(new Vector3(100, 100, 0), moved.LastPosition);
 			Assert.Equal(50, moved.TotalDistanceTraveled, 3);
+			var touch = new Touch { position = new Vector2(50, 60), deltaPosition = new Vector2(5, -2) };
+			Assert.Equal(new Vector3(45, 62, 0), new TouchEvent(touch, new TouchTelemetry()).LastPosition);
 
 			Host.Key(KeyCode.Mouse0, false);
 			Host.Frame();
@@ -102,12 +106,17 @@ namespace Assets.Tests
 		[Fact]
 		public void HoldingRightArrowWalksARefugeeRightAndReleasingStopsIt()
 		{
-			var refugee = new GameObject("Refugee").AddComponent<Refugee>();
+			// The next frame then starts with a physics step.
 			Host.Frame();
+			var gameObject = new GameObject("Refugee");
+			gameObject.transform.position = new Vector3(-4, 1, 0);
+			var refugee = gameObject.AddComponent<Refugee>();
+			Host.Frame();
+			Assert.Equal(new Vector3(-4, 1, 0), refugee.transform.position);
 
 			Host.Key(KeyCode.RightArrow, true);
 			Host.Frames(60);
-			var walked = refugee.transform.position.x;
+			var walked = refugee.transform.position.x + 4;
 			Assert.InRange(walked, 0.5f, 1.5f);
 
 			Host.Key(KeyCode.RightArrow, false);

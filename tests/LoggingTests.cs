@@ -40,7 +40,7 @@ namespace Assets.Tests
 		}
 
 		[Fact]
-		public void FailuresLogTheirErrors()
+		public void FailuresLogTheirErrorsAndWarningsLogWarnings()
 		{
 			var parent = new GameObject("Parent");
 
@@ -52,6 +52,7 @@ namespace Assets.Tests
 			FileAssert.Exists("missing.txt");
 			CLog.AppErrorFormat("App failed: {0}", 7);
 			CLog.Error(parent, "Plain error");
+			CLog.AppWarning("App warned");
 
 			Xunit.Assert.Equal(new[]
 			{
@@ -62,7 +63,8 @@ namespace Assets.Tests
 				"Error: ASSERT FAILED: Parent is missing a child object named Missing",
 				"Error: ASSERT FAILED: File with name 'missing.txt' does not exist. ",
 				"Error: App failed: 7",
-				"Error: Plain error"
+				"Error: Plain error",
+				"Warning: App warned"
 			}, Host.Log);
 		}
 	}

@@ -35,35 +35,25 @@ namespace Assets.Tests
 		}
 
 		[Fact]
-		public void ATimerReleasesTicksByElapsedTimeAndStopsAtItsLimit()
+		public void LimitedTimersReleaseTheirTicksAndNoMoreThenStop()
 		{
-			var timer = new Assets.ScriptsCore.Timer.Timer(0.25f, ticks.Add);
-			Tick(timer, 2);
-			Assert.Empty(ticks);
+			var timer = new Assets.ScriptsCore.Timer.Timer(0.03f, 4, ticks.Add);
 			Tick(timer, 3);
-			Assert.Equal(new[] { 1, 1 }, ticks);
+			Assert.Equal(new[] { 3, 1 }, ticks);
+			Assert.False(timer.IsActive);
 
 			ticks.Clear();
-			var limited = new Assets.ScriptsCore.Timer.Timer(0.03f, 6, ticks.Add);
-			Tick(limited, 3);
-			Assert.Equal(new[] { 3, 3 }, ticks);
-			Assert.False(limited.IsActive);
-			Assert.Equal(6, limited.TicksElapsed);
-		}
-
-		[Fact]
-		public void AMultiTickTimerCatchesUpTimeThatPassedWhileInactive()
-		{
-			var timer = new MultiTickTimer(1f, ticks.Add);
-			Tick(timer, 10);
+			var multi = new MultiTickTimer(0.25f, 3, ticks.Add);
+			Tick(multi, 3);
 			Assert.Equal(new[] { 1 }, ticks);
 
-			timer.IsActive = false;
-			Tick(timer, 20);
-			timer.IsActive = true;
-			Tick(timer, 1);
+			multi.IsActive = false;
+			Tick(multi, 10);
+			multi.IsActive = true;
+			Tick(multi, 1);
 			Assert.Equal(new[] { 1, 2 }, ticks);
-			timer.ForceTick();
+			Assert.False(multi.IsActive);
+			multi.ForceTick();
 			Assert.Equal(new[] { 1, 2, 0 }, ticks);
 		}
 

@@ -75,7 +75,7 @@ namespace Assets.ScriptsCore.Logging
         [Conditional("AppLog")]
         public static void AppWarning(object message)
         {
-            Debug.LogError(message);
+            Debug.LogWarning(message);
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace Assets.ScriptsCore.Logging
         [Conditional("GameLog")]
         public static void GameWarning(object message)
         {
-            Debug.LogError(message);
+            Debug.LogWarning(message);
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace Assets.ScriptsCore.Logging
         [Conditional("TutorialLog")]
         public static void TutorialWarning(object message)
         {
-            Debug.LogError(message);
+            Debug.LogWarning(message);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Assets.ScriptsCore.PlayerInput
             this.OriginalPosition = touchTelemetry.OriginalPosition;
             this.CurrentPosition = touch.position;
             this.DeltaPosition = touch.deltaPosition;
-            this.LastPosition = touch.deltaPosition + touch.position;
+            this.LastPosition = touch.position - touch.deltaPosition;
             this.TotalDistanceTraveled = touchTelemetry.TotalDistanceTraveled;
             this.TotalTimeHeld = touchTelemetry.TotalTimeHeld;
         }

@@ -23,7 +23,7 @@ namespace Assets.ScriptsCore.Timer
 
 			// Time still accrues while inactive, so reactivating can release a burst of ticks at
 			// once.
-			if (!IsActive || Last < 1)
+			if (!IsActive || Last < Rate)
 			{
 				return;
 			}
@@ -31,6 +31,7 @@ namespace Assets.ScriptsCore.Timer
 			// Whole ticks owed since the last release; e.g. Last 2.5 with Rate 1 gives 2 ticks and
 			// leaves 0.5 carried over.
 			var ticks = (int) Mathf.Floor(Last/Rate);
+			ticks = (Ticks > 0) ? Math.Min(ticks, Ticks - TicksElapsed) : ticks;
 			var calculatedTimeLeastOver = ticks*Rate;
 
 			Last = Last - calculatedTimeLeastOver;
@@ -39,7 +40,7 @@ namespace Assets.ScriptsCore.Timer
 			CallBack.Invoke(ticks);
 
 			// A Ticks of zero or less means the timer runs without limit; otherwise it stops once
-			// the elapsed count equals Ticks exactly.
+			// all of its Ticks are released.
 			if (Ticks <= 0 || Ticks != TicksElapsed)
 			{
 				return;

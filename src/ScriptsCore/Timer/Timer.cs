@@ -43,6 +43,8 @@ namespace Assets.ScriptsCore.Timer
 			}
 
 			var ticks = (int) Mathf.Floor(Last/Rate);
+			// A limited timer releases no more than the ticks it has left.
+			ticks = (Ticks > 0) ? Math.Min(ticks, Ticks - TicksElapsed) : ticks;
 			var calculatedTimeLeastOver = ticks*Rate;
 
 			Last = Last - calculatedTimeLeastOver;
@@ -50,8 +52,6 @@ namespace Assets.ScriptsCore.Timer
 
 			CallBack.Invoke(ticks);
 
-			// Stops only on an exact match; a single burst of ticks can skip past Ticks and leave
-			// the timer running.
 			if (Ticks <= 0 || Ticks != TicksElapsed)
 			{
 				return;

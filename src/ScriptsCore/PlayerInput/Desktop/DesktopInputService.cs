@@ -104,8 +104,8 @@ namespace Assets.ScriptsCore.PlayerInput.Desktop
                     if (this.CurrentMouseClick.Position != this.CurrentMouseClick.LastPosition) {
                         this.CurrentMouseClick.Phase = TouchPhase.Moved;
 
-                        if (!object.ReferenceEquals(this.OnSingleTouch, null)) {
-                            this.OnSingleTouch(new TouchEvent(this.CurrentMouseClick));
+                        if (!object.ReferenceEquals(this.OnTouchMoved, null)) {
+                            this.OnTouchMoved(new TouchEvent(this.CurrentMouseClick));
                         }
                     }
                 }

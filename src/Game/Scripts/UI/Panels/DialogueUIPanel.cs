@@ -55,8 +55,8 @@ namespace Assets.Game.Scripts.UI.Panels
 		public static void Show(NarrativeConversation conversation, Action onNarrativeReadComplete = null)
 		{
 			DialogueUIPanel panel = UIManager.GetPanel<DialogueUIPanel>();
-			panel.Set(conversation, onNarrativeReadComplete);
 			panel.Show();
+			panel.Set(conversation, onNarrativeReadComplete);
 		}
 
 		/// <summary>
