@@ -70,7 +70,17 @@ namespace Assets.Game.Player
 						Host.Click(rest);
 						return true;
 					case "console":
-						System.Console.WriteLine(ConsoleCommandsDatabase.ExecuteCommand(words[1], words.Skip(2).ToArray()));
+						var command = words[1];
+						try
+						{
+							System.Console.WriteLine(ConsoleCommandsDatabase.ExecuteCommand(command, words.Skip(2).ToArray()));
+						}
+						catch (Exception e)
+						{
+							// As the engine does with a script's exception: logged, and the next command is read.
+							Debug.LogException(e);
+						}
+
 						return true;
 					case "scene":
 						SceneManager.LoadScene(rest);

@@ -181,6 +181,21 @@ namespace Assets.Tests
 			Host.Key(KeyCode.Mouse0, true);
 			Host.Frame();
 			Assert.True(refugee.CurrentlyUnreal);
+
+			MouseAt(refugee.transform.position.x - 6, 0);
+			Host.Frames(3);
+			Assert.False(refugee.CurrentlyUnreal);
+			Assert.Equal(1, refugee.Speed);
+			health = refugee.health;
+			Host.Frames(10);
+			Assert.Equal(health - 10, refugee.health);
+
+			refugee.health = 1;
+			Host.Frame();
+			Assert.True(refugee.isDead);
+			MouseAt(refugee.transform.position.x, 0);
+			Host.Frames(3);
+			Assert.False(refugee.CurrentlyUnreal);
 		}
 
 		[Fact]

@@ -32,7 +32,10 @@ namespace Assets.Tests
 			go.SetActive(false);
 			go.transform.SetParent(parent, false);
 			var weapon = go.AddComponent<T>();
-			weapon.BulletFiringTransform = go.transform;
+			var muzzle = new GameObject("Muzzle");
+			muzzle.transform.SetParent(go.transform, false);
+			muzzle.transform.localPosition = new Vector3(1, 0, 0);
+			weapon.BulletFiringTransform = muzzle.transform;
 			weapon.AttackIntervalTime = 0.1f;
 			weapon.ReloadIntervalTime = 1f;
 			return weapon;
@@ -120,14 +123,23 @@ namespace Assets.Tests
 		}
 
 		[Fact]
-		public void AnEmptyPoolSpendsNoAmmo()
+		public void AShotLeavesTheTurnedMuzzleAndAnEmptyPoolSpendsNoAmmo()
 		{
 			var weapon = ProjectileWeapon(null);
 			weapon.GetComponent<ObjectPool>().Count = 1;
 			weapon.gameObject.SetActive(true);
 
-			weapon.Aim(new Vector3(0, 1, 0), true);
+			for (var i = 0; i < 100; i++)
+			{
+				weapon.Aim(new Vector3(0, 1, 0), true);
+				Host.Frame();
+			}
+
 			weapon.Fire(new Vector3(0, 1, 0), true);
+			// Facing right, aiming up turns the weapon a quarter turn about -z: the muzzle at (1, 0) goes to (0, -1).
+			var shot = weapon.transform.GetChild(1).position;
+			Assert.Equal(0, shot.x, 2);
+			Assert.Equal(-1, shot.y, 2);
 			Host.Frames(10);
 			weapon.Fire(new Vector3(0, 1, 0), true);
 

@@ -1,5 +1,4 @@
-// Stand-in for TextMeshPro's TextMeshProUGUI and TMP_FontAsset; src/TMPro/TMP_Types.cs holds the
-// rest that the game uses.
+// Stand-in for TextMeshPro's TextMeshProUGUI and TMP_FontAsset.
 using UnityEngine;
 using UnityEngine.UI;
 

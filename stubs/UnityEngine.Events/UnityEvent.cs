@@ -12,6 +12,7 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent
     {
+        [NonSerialized]
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
@@ -39,6 +40,7 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0>
     {
+        [NonSerialized]
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }

@@ -125,6 +125,20 @@ namespace UnityEngine
                 a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
 
+        /// <summary>
+        /// Rotates v: v + w t + u x t, where u is the vector part and t = 2 (u x v).
+        /// </summary>
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            var tx = 2f * (q.y * v.z - q.z * v.y);
+            var ty = 2f * (q.z * v.x - q.x * v.z);
+            var tz = 2f * (q.x * v.y - q.y * v.x);
+            return new Vector3(
+                v.x + q.w * tx + q.y * tz - q.z * ty,
+                v.y + q.w * ty + q.z * tx - q.x * tz,
+                v.z + q.w * tz + q.x * ty - q.y * tx);
+        }
+
         public static Quaternion Inverse(Quaternion q)
         {
             return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -267,7 +281,7 @@ namespace UnityEngine
         /// </summary>
         public static float Range(float min, float max)
         {
-            return min + (float) generator.NextDouble() * (max - min);
+            return min + (float) (generator.Next(int.MaxValue) / (double) (int.MaxValue - 1)) * (max - min);
         }
     }
 }

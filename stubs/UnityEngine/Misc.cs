@@ -37,6 +37,8 @@ namespace UnityEngine
 
         public static void LogError(object message, Object context) { LogError(message); }
 
+        public static void LogException(Exception exception) { World.LogException(exception); }
+
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f)
         {
         }

@@ -344,7 +344,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// World position is the parent's plus the local one; rotations compose.
+    /// World position is the parent's plus the parent's rotation applied to the local one; rotations
+    /// compose. Scale is left out.
     /// </summary>
     public class Transform : Component
     {
@@ -357,8 +358,8 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parentField == null ? localPosition : parentField.position + localPosition; }
-            set { localPosition = parentField == null ? value : value - parentField.position; }
+            get { return parentField == null ? localPosition : parentField.position + parentField.rotation * localPosition; }
+            set { localPosition = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * (value - parentField.position); }
         }
 
         public Quaternion rotation

@@ -449,7 +449,10 @@ namespace UnityEngine
 
             if (IsCopiedByValue(type))
             {
-                var copy = RuntimeHelpers.GetUninitializedObject(type);
+                // Built as the serializer builds it, so fields it does not save keep their initial values.
+                var copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(type, true)
+                    : RuntimeHelpers.GetUninitializedObject(type);
                 map[value] = copy;
                 CopyFields(value, copy, map);
                 return copy;
