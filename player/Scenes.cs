@@ -6,7 +6,6 @@ using Assets.Game.Scripts.Refugees;
 using Assets.Game.Scripts.UI.Panels;
 using Assets.Game.Scripts.UI.Panels.Settings;
 using Assets.Game.Scripts.Utility;
-using Assets.ScriptsCore.Constants;
 using Assets.ScriptsCore.Effects;
 using Assets.ScriptsCore.Environment;
 using Assets.ScriptsCore.Timer;

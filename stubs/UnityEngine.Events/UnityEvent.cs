@@ -17,8 +17,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-
         public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
@@ -44,8 +42,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 
         public void RemoveAllListeners() { listeners.Clear(); }
 

@@ -7,12 +7,6 @@ namespace UnityEngine.UI
 {
     public enum CanvasUpdate
     {
-        Prelayout = 0,
-        Layout = 1,
-        PostLayout = 2,
-        PreRender = 3,
-        LatePreRender = 4,
-        MaxUpdateValue = 5
     }
 
     public class Graphic : MonoBehaviour
@@ -132,11 +126,6 @@ namespace UnityEngine.UI
                 isOn = !isOnField;
             }
         }
-
-        internal override string Describe()
-        {
-            return "toggle " + (isOnField ? "on" : "off");
-        }
     }
 
     public class ToggleGroup : MonoBehaviour
@@ -153,10 +142,6 @@ namespace UnityEngine.UI
         {
             public string text;
 
-            public OptionData()
-            {
-            }
-
             public OptionData(string text)
             {
                 this.text = text;
@@ -170,28 +155,6 @@ namespace UnityEngine.UI
 
         public List<OptionData> options = new List<OptionData>();
         public DropdownEvent onValueChanged = new DropdownEvent();
-        private int valueField;
-
-        public int value
-        {
-            get { return valueField; }
-            set
-            {
-                value = Math.Max(0, Math.Min(value, options.Count - 1));
-                if (valueField == value)
-                {
-                    return;
-                }
-
-                valueField = value;
-                onValueChanged.Invoke(value);
-            }
-        }
-
-        internal override string Describe()
-        {
-            return "dropdown " + (valueField < options.Count ? options[valueField].text : "") + " of " + options.Count;
-        }
     }
 
     /// <summary>

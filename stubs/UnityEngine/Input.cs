@@ -28,7 +28,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Space = 32,
         RightArrow = 275,
         Mouse0 = 323
@@ -39,13 +38,12 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
+        public int fingerId { get; }
 
         public Vector2 position { get; set; }
 
@@ -130,7 +128,6 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -15,8 +15,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public float magnitude { get { return (float) Math.Sqrt(x * x + y * y); } }
-
         public static Vector2 zero { get { return new Vector2(0, 0); } }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
@@ -25,23 +23,11 @@ namespace UnityEngine
 
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 
-        public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-
-        public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
-
-        public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
         public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
-
-        public override bool Equals(object other) { return other is Vector2 v && x == v.x && y == v.y; }
-
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-
-        public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
     }
 
     public struct Vector3
@@ -74,8 +60,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
         /// <summary>
         /// Equal when closer than 1e-5, as in Unity.

@@ -32,11 +32,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !(o is null) && !o.destroyed;
-        }
-
         public override bool Equals(object other)
         {
             return ReferenceEquals(this, other) || (other is null && destroyed);
@@ -45,11 +40,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -242,7 +232,7 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public override string name { get { return gameObject.name; } }
 
         public T GetComponent<T>()
         {
@@ -257,11 +247,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return gameObject.GetComponentInParent<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return gameObject.GetComponentInChildren<T>(includeInactive);
         }
 
         /// <summary>
@@ -309,16 +294,6 @@ namespace UnityEngine
             {
                 routine.done = true;
             }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            World.StopCoroutines(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            World.StopCoroutines(this, null);
         }
     }
 
@@ -371,13 +346,11 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Transform parent
         {
             get { return parentField; }
-            set { SetParent(value, true); }
         }
 
         public Transform root

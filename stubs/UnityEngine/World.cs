@@ -176,7 +176,7 @@ namespace UnityEngine
 
             if (!behaviour.gameObject.activeInHierarchy && behaviour is MonoBehaviour mono)
             {
-                StopCoroutines(mono, null);
+                StopCoroutines(mono);
             }
         }
 
@@ -253,11 +253,11 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+        public static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var coroutine in Coroutines)
             {
-                if (coroutine.owner == owner && (routine == null || coroutine.routine == routine))
+                if (coroutine.owner == owner)
                 {
                     coroutine.done = true;
                 }
@@ -549,7 +549,7 @@ namespace UnityEngine
 
             if (component is MonoBehaviour mono)
             {
-                StopCoroutines(mono, null);
+                StopCoroutines(mono);
             }
 
             component.destroyed = true;

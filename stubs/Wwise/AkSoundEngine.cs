@@ -5,7 +5,6 @@ using UnityEngine;
 
 public enum AkCallbackType
 {
-    AK_EndOfEvent = 1
 }
 
 public static class AkSoundEngine

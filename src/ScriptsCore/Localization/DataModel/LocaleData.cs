@@ -1,8 +1,8 @@
-using System.Collections.Generic;
-using System.IO;
-
 namespace Assets.ScriptsCore.Localization.DataModel
 {
+    using System.Collections.Generic;
+    using System.IO;
+
     /// <summary>
     /// A row of the locale table, LocaleTable.csv beside this file.
     /// </summary>
@@ -40,11 +40,8 @@ namespace Assets.ScriptsCore.Localization.DataModel
                 while ((line = reader.ReadLine()) != null)
                 {
                     var comma = line.IndexOf(',');
-                    if (comma > 0)
-                    {
-                        var row = new LocaleData { Id = line.Substring(0, comma), English = line.Substring(comma + 1) };
-                        rows[row.Id] = row;
-                    }
+                    var row = new LocaleData { Id = line.Substring(0, comma), English = line.Substring(comma + 1) };
+                    rows[row.Id] = row;
                 }
             }
 
