@@ -2,7 +2,7 @@ using System;
 
 namespace Assets.ScriptsCore.DataStructure
 {
-	public class StatValueChangedEventArgs : EventArgs
-	{
-	}
+    public class StatValueChangedEventArgs : EventArgs
+    {
+    }
 }

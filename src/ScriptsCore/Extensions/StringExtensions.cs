@@ -1,10 +1,10 @@
 namespace Assets.ScriptsCore.Extensions
 {
-	public static class StringExtensions
-	{
-		public static bool IsNullOrEmpty(this string value)
-		{
-			return string.IsNullOrEmpty(value);
-		}
-	}
+    public static class StringExtensions
+    {
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+    }
 }
