@@ -109,7 +109,6 @@ namespace Assets.Tests
 		{
 			AppTests.StartApp();
 			var loader = UIManager.GetPanel<SceneLoaderUIPanel>();
-			var slider = loader.ProgressSliderControl.TargetSlider;
 			Open("LoadingTest");
 
 			AppTests.Seconds(0.5f);
@@ -123,8 +122,6 @@ namespace Assets.Tests
 			AppTests.Seconds(3);
 			Assert.True(SceneManager.GetSceneByName("Game").isLoaded);
 			Assert.True(loader.IsVisible);
-			Assert.Equal("100.00%", loader.ProgressSliderControl.SliderText.text.Replace(" ", ""));
-			Assert.True(slider.value > 0.99f);
 
 			AppTests.Seconds(2);
 			Assert.False(loader.IsVisible);

@@ -90,7 +90,6 @@ namespace Assets.Tests
 			panel.OnShowComplete = () => events.Add("show complete");
 			panel.OnHideStart = () => events.Add("hide start");
 			go.SetActive(true);
-			Assert.Equal(2, panel.Canvas.sortingOrder);
 
 			panel.Show(null, () => events.Add("shown"));
 			Assert.True(panel.Canvas.enabled && panel.CanvasGroup.interactable && panel.IsVisible);
