@@ -74,8 +74,8 @@ namespace Assets.Tests
 			Assert.False(projectile.gameObject.activeSelf);
 			Host.Frame();
 
-			controller.Aim(new Vector3(0, 1, 0), true);
-			Assert.NotEqual(0, raycast.transform.eulerAngles.z);
+			controller.Aim(new Vector3(1, 1, 0), true);
+			Assert.InRange(raycast.transform.eulerAngles.z, 1f, 45f);
 			controller.Fire(new Vector3(1, 0, 0), true);
 			controller.Fire(new Vector3(1, 0, 0), true);
 			Assert.Equal(95, target.ArmorStat.Value);
@@ -92,9 +92,20 @@ namespace Assets.Tests
 			Assert.Equal(5, projectile.CurrentNumberOfBullets);
 			Host.Frames(20);
 			Assert.Equal(90, target.ArmorStat.Value);
+			controller.Aim(Vector3.zero, false);
+			controller.Fire(Vector3.zero, false);
+			Assert.Equal(-1, projectile.gameObject.GetComponentInChildren<Projectile>().ProjectileDirection.x, 3);
 
 			controller.ToggleWeapon();
 			Assert.True(raycast.gameObject.activeSelf);
+			raycast.CurrentNumberOfBullets = 1;
+			Host.Frames(10);
+			controller.Fire(new Vector3(1, 0, 0), true);
+			controller.ToggleWeapon();
+			controller.ToggleWeapon();
+			Host.Frames(70);
+			controller.Fire(new Vector3(1, 0, 0), true);
+			Assert.Equal(80, target.ArmorStat.Value);
 		}
 
 		[Fact]
@@ -136,10 +147,10 @@ namespace Assets.Tests
 			}
 
 			weapon.Fire(new Vector3(0, 1, 0), true);
-			// Facing right, aiming up turns the weapon a quarter turn about -z: the muzzle at (1, 0) goes to (0, -1).
+			// Facing right, aiming up turns the weapon a quarter turn: the muzzle at (1, 0) goes to (0, 1).
 			var shot = weapon.transform.GetChild(1).position;
 			Assert.Equal(0, shot.x, 2);
-			Assert.Equal(-1, shot.y, 2);
+			Assert.Equal(1, shot.y, 2);
 			Host.Frames(10);
 			weapon.Fire(new Vector3(0, 1, 0), true);
 

@@ -148,7 +148,7 @@ namespace Assets.ScriptsCore.Item.Weapon
         /// <summary>
         /// Unity enable.
         /// </summary>
-        private void OnEnable()
+        protected virtual void OnEnable()
         {
             // Assigned without the guard in Idle(), so even a weapon that is already idle raises
             // OnIdleExit and OnIdleEnter on every enable.

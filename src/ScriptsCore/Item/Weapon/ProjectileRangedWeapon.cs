@@ -14,8 +14,9 @@ namespace Assets.ScriptsCore.Item.Weapon
         /// </summary>
         private ObjectPool projectilePool;
 
-        private void OnEnable()
+        protected override void OnEnable()
         {
+            base.OnEnable();
             this.projectilePool = this.GetComponent<ObjectPool>();
         }
 

@@ -83,7 +83,7 @@ namespace Assets.ScriptsCore.Item.Weapon
                     this.targetAngle = 270;
                 }
 
-                this.targetRotation = Quaternion.AngleAxis(this.targetAngle, -Vector3.forward);
+                this.targetRotation = Quaternion.AngleAxis(this.targetAngle, Vector3.forward);
                 // Slerp clamps its fraction at 1. At RotationSpeed 5 and a 0.016 s frame, it
                 // covers 8% of the remaining turn.
                 this.targetRotation = Quaternion.Slerp(
@@ -100,9 +100,10 @@ namespace Assets.ScriptsCore.Item.Weapon
                 // gives 135 + 180 = 315.
                 this.targetAngle = this.targetAngle + 180;
 
+                // The default is an aim angle like Atan2's (180 points left), so it takes the same shift.
                 if (direction == Vector3.zero)
                 {
-                    this.targetAngle = this.DefaultLeftFacingAngle;
+                    this.targetAngle = this.DefaultLeftFacingAngle + 180;
                 }
 
                 if (direction.x > 0 && direction.y >= 0)
@@ -122,6 +123,24 @@ namespace Assets.ScriptsCore.Item.Weapon
                     this.RotationSpeed * Time.deltaTime);
 
                 this.transform.rotation = this.targetRotation;
+            }
+        }
+
+        /// <summary>
+        /// Disabling the weapon stops its cooldown coroutines part way, so an unfinished reload or
+        /// attack cooldown starts again when it is enabled.
+        /// </summary>
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+
+            if (this.CurrentNumberOfBullets <= 0)
+            {
+                this.StartCoroutine(this.StartReloadCooldown());
+            }
+            else if (!this.canAttack)
+            {
+                this.StartCoroutine(this.StartAttackIntervalCooldown());
             }
         }
 
