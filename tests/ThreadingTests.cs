@@ -109,6 +109,16 @@ namespace Assets.Tests
 				Task done;
 				Assert.True(thread.TryGetCompletedTask(out done));
 				Assert.Equal(TaskStatus.Success, done.Status);
+
+				var running = new ManualResetEventSlim();
+				var release = new ManualResetEventSlim();
+				thread.Enqueue(Task.Create(() => { running.Set(); release.Wait(2000); }));
+				Assert.True(running.Wait(2000));
+				var clock = Stopwatch.StartNew();
+				thread.Enqueue(Task.Create(() => { }));
+				Assert.Equal(1, thread.NumberOfPendingTasks());
+				Assert.True(clock.ElapsedMilliseconds < 1000);
+				release.Set();
 			}
 			finally
 			{

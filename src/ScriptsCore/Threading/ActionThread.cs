@@ -69,11 +69,11 @@ namespace Assets.ScriptsCore.Threading
             lock (this.workQueue) {
                 if (this.workQueue.Count > 0) {
                     task = this.workQueue.Dequeue();
-                    task.Run();
                 }
                 else
                     return;
             }
+            task.Run();
             lock (this.completeQueue)
                 this.completeQueue.Enqueue(task);
         }
