@@ -139,8 +139,6 @@ namespace Assets.Tests
 			floatPrefab.SetActive(true);
 			var floatControl = floatPrefab.AddComponent<FloatRangeUserSettingControl>();
 			floatControl.SliderControl = floatPrefab.AddComponent<Slider>();
-			floatControl.SliderControl.maxValue = 10;
-			floatControl.SliderControl.minValue = 1;
 			floatControl.SettingTextLabel = floatPrefab.AddComponent<TextMeshProUGUI>();
 
 			var go = Asleep("Settings");
@@ -206,6 +204,39 @@ namespace Assets.Tests
 			Assert.Equal(3, controls.childCount);
 			MessageBus.Dispatch(ToggleSettingsDetailsPanelMessage.Message);
 			Assert.False(panel.IsVisible);
+		}
+
+		private class Choices
+		{
+			public int Count = 3;
+			public SettingType Tab = SettingType.Audio;
+		}
+
+		[Fact]
+		public void TheIntRangeAndEnumControlsShowTheFieldsAndWriteTheChoices()
+		{
+			var choices = new Choices();
+			var label = typeof(Choices).GetField("Count");
+			var intObject = Asleep("IntControl");
+			var intControl = intObject.AddComponent<IntRangeUserSettingControl>();
+			intControl.SliderControl = intObject.AddComponent<Slider>();
+			intControl.SettingTextLabel = intObject.AddComponent<TextMeshProUGUI>();
+			intObject.SetActive(true);
+			intControl.Set(new IntRangeUserSetting(SettingType.Gameplay, "SettingMoveSensitivityLabel", 1, 10), label, choices);
+			Assert.Equal(3f, intControl.SliderControl.value);
+			intControl.SliderControl.value = 7;
+			Assert.Equal(7, choices.Count);
+
+			var enumObject = Asleep("EnumControl");
+			var enumControl = enumObject.AddComponent<EnumUserSettingControl>();
+			enumControl.DropdownControl = enumObject.AddComponent<Dropdown>();
+			enumControl.SettingTextLabel = enumObject.AddComponent<TextMeshProUGUI>();
+			enumObject.SetActive(true);
+			enumControl.Set(new EnumUserSetting(SettingType.Gameplay, typeof(SettingType), "SettingMoveSensitivityLabel"),
+			                typeof(Choices).GetField("Tab"), choices);
+			Assert.Equal("Audio", enumControl.DropdownControl.options[enumControl.DropdownControl.value].text);
+			enumControl.DropdownControl.value = 0;
+			Assert.Equal(SettingType.Gameplay, choices.Tab);
 		}
 	}
 }

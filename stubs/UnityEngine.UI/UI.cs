@@ -155,6 +155,24 @@ namespace UnityEngine.UI
 
         public List<OptionData> options = new List<OptionData>();
         public DropdownEvent onValueChanged = new DropdownEvent();
+        private int valueField;
+
+        /// <summary>
+        /// The chosen option's index, clamped to the options; onValueChanged on a change.
+        /// </summary>
+        public int value
+        {
+            get { return valueField; }
+            set
+            {
+                var next = Math.Max(0, Math.Min(value, options.Count - 1));
+                if (next != valueField)
+                {
+                    valueField = next;
+                    onValueChanged.Invoke(next);
+                }
+            }
+        }
     }
 
     /// <summary>

@@ -55,9 +55,8 @@ namespace Assets.ScriptsCore.UI.Controls
 				Debug.LogFormat("Enum Type {0}: {1}", i, enumValues[i]);
 			}
 
-			// Only the options are replaced; the dropdown's selected index is never set to match
-			// the field's current value.
 			DropdownControl.options = GetOptionsData(enumValues);
+			DropdownControl.value = Array.IndexOf(enumValues, currentValue.ToString());
 		}
 
 		private List<Dropdown.OptionData> GetOptionsData(string[] enumValues)

@@ -41,13 +41,16 @@ namespace Assets.ScriptsCore.UI.Controls
 
 			floatRangeUserSetting = userSetting;
 
+			// The field must be a boxed float; unboxing anything else throws. It is read first,
+			// because a range that moves the slider writes the slider's value into the field.
+			var value = (float) fieldInfo.GetValue(target);
+
 			// The range is set before the value so that the slider does not clamp the value
 			// against its old range.
 			SliderControl.minValue = floatRangeUserSetting.MinValue;
 			SliderControl.maxValue = floatRangeUserSetting.MaxValue;
 
-			// The field must be a boxed float; unboxing anything else throws.
-			SliderControl.value = (float) fieldInfo.GetValue(target);
+			SliderControl.value = value;
 		}
 	}
 }

@@ -29,9 +29,8 @@ namespace Assets.ScriptsCore.UI.Controls
 
 		private void OnSliderControlChange(float sliderValue)
 		{
-			// The slider reports a float, and SetValue needs a value of the field's own type, so
-			// an int field rejects this.
-			settingFieldInfo.SetValue(settingTargetObject, sliderValue);
+			// The slider reports a float, and SetValue needs a value of the field's own type.
+			settingFieldInfo.SetValue(settingTargetObject, (int) sliderValue);
 		}
 
 		public void Set(IntRangeUserSetting userSetting, FieldInfo fieldInfo, object target)
@@ -40,12 +39,14 @@ namespace Assets.ScriptsCore.UI.Controls
 
 			intRangeUserSetting = userSetting;
 
+			// Read first: a range that moves the slider writes its value into the field.
+			var value = (int) fieldInfo.GetValue(target);
+
 			SliderControl.wholeNumbers = true;
 			SliderControl.minValue = intRangeUserSetting.MinValue;
 			SliderControl.maxValue = intRangeUserSetting.MaxValue;
 
-			// Unboxing to float throws when the field holds an int.
-			SliderControl.value = (float) fieldInfo.GetValue(target);
+			SliderControl.value = value;
 		}
 	}
 }
