@@ -174,12 +174,14 @@ namespace Assets.Tests
 			panel.ControlsSettingsGroup = panel.ControlsSetingsContentRoot = Group("Controls");
 			go.SetActive(true);
 			Assert.False(panel.IsVisible);
+			var controls = panel.GameplaySetingsContentRoot.transform;
+			panel.Show();
+			Assert.Equal(3, controls.childCount);
+			panel.Hide();
 
 			MessageBus.Dispatch(ToggleSettingsDetailsPanelMessage.Message);
 
 			Assert.True(panel.IsVisible);
-			var controls = panel.GameplaySetingsContentRoot.transform;
-			Assert.Equal(3, controls.childCount);
 			Assert.Equal(new[] { "Inverted", "Scroll Sensitivity", "Move Sensitivity" },
 			             Enumerable.Range(0, 3).Select(i => controls.GetChild(i).GetComponent<TextMeshProUGUI>().text));
 			Assert.True(panel.GameplaySettingsGroup.activeSelf);

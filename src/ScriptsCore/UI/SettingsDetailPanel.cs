@@ -120,6 +120,16 @@ namespace Assets.ScriptsCore.UI
 			Show();
 		}
 
+		/// <summary>
+		/// Builds the controls first, so the panel has them however it is opened.
+		/// </summary>
+		public override void Show(IUIPanel breadcrumb, Action onComplete = null)
+		{
+			CreateSettingsUX();
+
+			base.Show(breadcrumb, onComplete);
+		}
+
 		private void CreateSettingsUX()
 		{
 			// The controls are built only once; later openings reuse them, and their values are
