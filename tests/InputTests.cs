@@ -72,6 +72,17 @@ namespace Assets.Tests
 			events.Clear();
 			Tap();
 			Assert.Equal(new[] { "single", "ended" }, events);
+
+			// The second press of a double click is held and timed on its own.
+			Host.Frames(90);
+			events.Clear();
+			Host.Key(KeyCode.Mouse0, true);
+			Host.Frames(18);
+			Host.Key(KeyCode.Mouse0, false);
+			Host.Frames(2);
+			Host.Key(KeyCode.Mouse0, true);
+			Host.Frames(50);
+			Assert.Equal(new[] { "single", "ended", "double" }, events);
 		}
 
 		[Fact]

@@ -65,6 +65,7 @@ namespace Assets.ScriptsCore.PlayerInput.Desktop
                         if (!object.ReferenceEquals(this.OnDoubleTouch, null)) {
                             this.OnDoubleTouch(new TouchEvent(mouseClick));
                         }
+                        this.CurrentMouseClick = mouseClick;
                         return;
                     }
                     else {
