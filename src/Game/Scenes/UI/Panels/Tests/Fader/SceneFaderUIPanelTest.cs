@@ -42,7 +42,7 @@ namespace Assets.Game.Scenes.UI.Panels.Tests.Fader
 
 		private void Update()
 		{
-			// Space is ignored until the cycle started in Start has begun fading out.
+			// Space is ignored until the running cycle has begun fading out.
 			if (IsFading)
 			{
 				return;
@@ -53,6 +53,8 @@ namespace Assets.Game.Scenes.UI.Panels.Tests.Fader
 				SceneFaderUIPanel panel = UIManager.GetPanel<SceneFaderUIPanel>();
 				panel.Show();
 				panel.FadeIn(() => StartCoroutine(DelayedFadeOut(panel)));
+
+				IsFading = true;
 			}
 		}
 	}
