@@ -218,13 +218,12 @@ namespace Assets.Tests
 		public void TheIntRangeAndEnumControlsShowTheFieldsAndWriteTheChoices()
 		{
 			var choices = new Choices();
-			var label = typeof(Choices).GetField("Count");
 			var intObject = Asleep("IntControl");
 			var intControl = intObject.AddComponent<IntRangeUserSettingControl>();
 			intControl.SliderControl = intObject.AddComponent<Slider>();
 			intControl.SettingTextLabel = intObject.AddComponent<TextMeshProUGUI>();
 			intObject.SetActive(true);
-			intControl.Set(new IntRangeUserSetting(SettingType.Gameplay, "SettingMoveSensitivityLabel", 1, 10), label, choices);
+			intControl.Set(new IntRangeUserSetting(SettingType.Gameplay, "SettingMoveSensitivityLabel", 1, 10), typeof(Choices).GetField("Count"), choices);
 			Assert.Equal(3f, intControl.SliderControl.value);
 			intControl.SliderControl.value = 7;
 			Assert.Equal(7, choices.Count);

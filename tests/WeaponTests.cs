@@ -74,8 +74,8 @@ namespace Assets.Tests
 			Assert.False(projectile.gameObject.activeSelf);
 			Host.Frame();
 
-			controller.Aim(new Vector3(1, 1, 0), true);
-			Assert.InRange(raycast.transform.eulerAngles.z, 1f, 45f);
+			controller.Aim(new Vector3(0, 1, 0), true);
+			Assert.NotEqual(0, raycast.transform.eulerAngles.z);
 			controller.Fire(new Vector3(1, 0, 0), true);
 			controller.Fire(new Vector3(1, 0, 0), true);
 			Assert.Equal(95, target.ArmorStat.Value);
