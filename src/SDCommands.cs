@@ -1,4 +1,5 @@
 using Assets.ScriptsCore.Console.Scripts;
+using Assets.ScriptsCore.Constants;
 using Assets.ScriptsCore.Messaging;
 using Assets.ScriptsCore.UI;
 using UnityEngine.SceneManagement;
@@ -39,7 +40,7 @@ public class SDCommands : UnityEngine.MonoBehaviour {
         sceneFader.FadeIn(() => {
             // Load only after the fade-in completes so the scene swap happens behind a covered
             // screen.
-            SceneManager.LoadScene(5);
+            SceneManager.LoadScene(Scenes.StartMenu);
 
             // FadeOut
             sceneFader.FadeOut(null);

@@ -24,8 +24,7 @@ namespace Assets.Game.Scripts.Utility {
         }
 
         private void OnSceneBootstrapComplete() {
-            // Build index 5 is the same scene the escape command loads as the start menu.
-            SceneManager.LoadScene(5);
+            SceneManager.LoadScene(ScriptsCore.Constants.Scenes.StartMenu);
             
         }
     }

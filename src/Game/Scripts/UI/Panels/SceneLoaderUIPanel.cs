@@ -74,8 +74,8 @@ namespace Assets.Game.Scripts.UI.Panels
 
 		public void LoadScenesSynchronously(string[] scenes)
 		{
-			// Loads build index 2 in single mode right away, before the fade-in starts.
-			UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+			// Loads the empty scene in single mode right away, before the fade-in starts.
+			UnityEngine.SceneManagement.SceneManager.LoadScene(ScriptsCore.Constants.Scenes.Empty);
 			SceneFaderUIPanel fader = UIManager.GetPanel<SceneFaderUIPanel>();
 			fader.FadeIn(() =>
 			{

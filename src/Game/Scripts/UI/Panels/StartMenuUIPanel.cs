@@ -62,7 +62,7 @@ namespace Assets.Game.Scripts.UI.Panels {
                 AkSoundEngine.StopAll();
                 AkSoundEngine.PostEvent("WarBg", gameObject);
                 // Show Game level
-                SceneManager.LoadScene(1);
+                SceneManager.LoadScene(ScriptsCore.Constants.Scenes.Game);
 
                 // Finish transition
                 sceneFader.FadeOut(null);
