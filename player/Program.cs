@@ -17,7 +17,7 @@ namespace Assets.Game.Player
 		public static void Main()
 		{
 			Scenes.Register();
-			SceneManager.LoadScene(0);
+			SceneManager.LoadScene(ScriptsCore.Constants.Scenes.Root);
 			Host.Frame();
 
 			string line;

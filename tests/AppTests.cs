@@ -33,7 +33,7 @@ namespace Assets.Tests
 
 		internal static void StartApp()
 		{
-			SceneManager.LoadScene(0);
+			SceneManager.LoadScene(ScriptsCore.Constants.Scenes.Root);
 			Host.Frames(10);
 		}
 
