@@ -17,16 +17,16 @@ namespace Assets.ScriptsCore.UI.Controls
 		{
 			base.Awake();
 
-			DropdownControl.onValueChanged.AddListener(OnSliderControlChange);
+			DropdownControl.onValueChanged.AddListener(OnDropdownControlChange);
 		}
 
 		/// <summary>
 		/// The chosen option's text is parsed back into the enum, so option labels must stay
 		/// identical to the enum names.
 		/// </summary>
-		private void OnSliderControlChange(int arg0)
+		private void OnDropdownControlChange(int optionIndex)
 		{
-			settingFieldInfo.SetValue(settingTargetObject, (object) Enum.Parse(enumUserSetting.EnumType, DropdownControl.options[arg0].text));
+			settingFieldInfo.SetValue(settingTargetObject, Enum.Parse(enumUserSetting.EnumType, DropdownControl.options[optionIndex].text));
 		}
 
 		protected override void OnDestroy()
