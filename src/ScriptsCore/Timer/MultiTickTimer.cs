@@ -32,9 +32,8 @@ namespace Assets.ScriptsCore.Timer
 			// leaves 0.5 carried over.
 			var ticks = (int) Mathf.Floor(Last/Rate);
 			ticks = (Ticks > 0) ? Math.Min(ticks, Ticks - TicksElapsed) : ticks;
-			var calculatedTimeLeastOver = ticks*Rate;
 
-			Last = Last - calculatedTimeLeastOver;
+			Last = Last - ticks*Rate;
 			TicksElapsed += ticks;
 
 			CallBack.Invoke(ticks);

@@ -45,9 +45,8 @@ namespace Assets.ScriptsCore.Timer
 			var ticks = (int) Mathf.Floor(Last/Rate);
 			// A limited timer releases no more than the ticks it has left.
 			ticks = (Ticks > 0) ? Math.Min(ticks, Ticks - TicksElapsed) : ticks;
-			var calculatedTimeLeastOver = ticks*Rate;
 
-			Last = Last - calculatedTimeLeastOver;
+			Last = Last - ticks*Rate;
 			TicksElapsed += ticks;
 
 			CallBack.Invoke(ticks);

@@ -191,8 +191,7 @@ namespace Assets.ScriptsCore.NodeGraph.Core
         {
             if (!HasConnectionData(field))
             {
-                var msg = string.Format("There is not a NodeConnectionData on Node '{0}' of ConnectionType '{1}' and FieldIndex {2}", Id, field.ConnectionType, field);
-                throw new Exception(msg);
+                throw new Exception(string.Format("There is not a NodeConnectionData on Node '{0}' of ConnectionType '{1}' and FieldIndex {2}", Id, field.ConnectionType, field));
             }
 
             var fieldIndex = GetFieldIndex(field);
@@ -207,8 +206,7 @@ namespace Assets.ScriptsCore.NodeGraph.Core
                 return NodeConnectionDatas[i];
             }
 
-            var msg2 = string.Format("There is not a NodeConnectionData on Node '{0}' of ConnectionType '{1}' and FieldIndex {2}", Id, field.ConnectionType, fieldIndex);
-            throw new Exception(msg2);
+            throw new Exception(string.Format("There is not a NodeConnectionData on Node '{0}' of ConnectionType '{1}' and FieldIndex {2}", Id, field.ConnectionType, fieldIndex));
         }
 
         /// <summary>

@@ -33,12 +33,11 @@ namespace Assets.ScriptsCore.NodeGraph.Core.Math
         {
             // prop_value is copied but out_value is not; out_value is recomputed from prop_value
             // on the next Evaluate.
-            var gameObjectNodeData = new NodeDataGetFloat
+            return new NodeDataGetFloat
             {
                 Id = this.Id,
                 prop_value = this.prop_value
             };
-            return gameObjectNodeData;
         }
     }
 }

@@ -32,11 +32,10 @@ namespace Assets.ScriptsCore.NodeGraph.Core.Math
 
         public override object Clone()
         {
-            var gameObjectNodeData = new NodeDataSetFloat
+            return new NodeDataSetFloat
             {
                 Id = this.Id,
             };
-            return gameObjectNodeData;
         }
     }
 }
