@@ -13,7 +13,7 @@ namespace Assets.ScriptsCore.UI {
 
         void Hide(Action onComplete);
 
-        void SetSortingOrder(int sortingLayer);
+        void SetSortingOrder(int sortingOrder);
     }
 
     /// <summary>

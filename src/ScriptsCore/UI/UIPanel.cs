@@ -97,9 +97,9 @@ namespace Assets.ScriptsCore.UI
 			}
 		}
 
-		public void SetSortingOrder(int sortingLayer)
+		public void SetSortingOrder(int sortingOrder)
 		{
-			Canvas.sortingOrder = sortingLayer;
+			Canvas.sortingOrder = sortingOrder;
 		}
 
 		public virtual void Show()
