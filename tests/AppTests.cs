@@ -13,7 +13,7 @@ using Xunit;
 namespace Assets.Tests
 {
 	/// <summary>
-	/// The game's jobs, through the player's scenes and the engine stand-in's frames.
+	/// The game's features, through the player's scenes and the engine stand-in's frames.
 	/// </summary>
 	public class AppTests : System.IDisposable
 	{
@@ -24,7 +24,7 @@ namespace Assets.Tests
 		}
 
 		/// <summary>
-		/// No job logs an error.
+		/// No test logs an error.
 		/// </summary>
 		public void Dispose()
 		{

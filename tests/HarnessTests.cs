@@ -12,7 +12,7 @@ using Xunit;
 namespace Assets.Tests
 {
 	/// <summary>
-	/// The first commit's harness scenes, opened as the player opens them.
+	/// The harness scenes, opened as the player opens them.
 	/// </summary>
 	public class HarnessTests : System.IDisposable
 	{
