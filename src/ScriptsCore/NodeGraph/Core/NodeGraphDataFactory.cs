@@ -13,9 +13,9 @@ namespace Assets.ScriptsCore.NodeGraph.Core
 
         private Dictionary<string, NodeData> nodeDataLookup;
 
-        public NodeGraphDataFactory(BaseNodeGraphData theDataDefinition)
+        public NodeGraphDataFactory(BaseNodeGraphData nodeGraphData)
         {
-            this.nodeGraphData = theDataDefinition;
+            this.nodeGraphData = nodeGraphData;
             this.CreateNodeLookup();
         }
 

@@ -27,23 +27,23 @@ namespace Assets.ScriptsCore.NodeGraph.Utility
         /// Removes the record from each node. Equals ignores the type, so the type passed only has
         /// to match the direction of the ends and indices.
         /// </summary>
-        public static void Disconnect(NodeData outputNode, int field1, NodeData inputNode , int field2)
+        public static void Disconnect(NodeData outputNode, int outputFieldIndex, NodeData inputNode , int inputFieldIndex)
         {  
-            outputNode.RemoveNodeConnectionData(inputNode, ConnectionType.Output, field1, field2);
-            inputNode.RemoveNodeConnectionData(outputNode, ConnectionType.Input, field2, field1);
+            outputNode.RemoveNodeConnectionData(inputNode, ConnectionType.Output, outputFieldIndex, inputFieldIndex);
+            inputNode.RemoveNodeConnectionData(outputNode, ConnectionType.Input, inputFieldIndex, outputFieldIndex);
         }
 
         /// <summary>
         /// Example: Connect(A, 0, B, 2) stores {A→B, Output, 0, 2} on A and {B→A, Input, 2, 0} on
         /// B. B's Evaluate then reads A.OutputFields[0] into input 2.
         /// </summary>
-        public static void Connect(NodeData outputNode , int field1, NodeData inputNode , int field2)
+        public static void Connect(NodeData outputNode , int outputFieldIndex, NodeData inputNode , int inputFieldIndex)
         {
             NodeConnectionData connToInputNode = null;
 
             // An input field accepts one link. An existing one is removed from both nodes first,
             // so the new link replaces it.
-            if (inputNode.TryGetNodeConnectionData(ConnectionType.Input, field2, out connToInputNode))
+            if (inputNode.TryGetNodeConnectionData(ConnectionType.Input, inputFieldIndex, out connToInputNode))
             {
                 var oppositeConnection = connToInputNode.Opposite();
 
@@ -53,8 +53,8 @@ namespace Assets.ScriptsCore.NodeGraph.Utility
                 oppositeConnection.FromNodeData.RemoveNodeConnectionData(oppositeConnection);
             }
             
-            outputNode.AddConnectionData(inputNode, ConnectionType.Output, field1, field2);
-            inputNode.AddConnectionData(outputNode, ConnectionType.Input, field2, field1);
+            outputNode.AddConnectionData(inputNode, ConnectionType.Output, outputFieldIndex, inputFieldIndex);
+            inputNode.AddConnectionData(outputNode, ConnectionType.Input, inputFieldIndex, outputFieldIndex);
         }
     }
 }
